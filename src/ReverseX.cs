@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Mirrors x velocity on side walls, keeping y and z.
+/// </summary>
+public class ReverseX : MonoBehaviour
+{
+    private Rigidbody thisObject;
+
+    private float reverse;
+    private float vertical;
+    private float lateral;
+
+    private Vector3 reverseVector;
+    private float timer;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        thisObject = GetComponent<Rigidbody>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        timer += Time.deltaTime;
+    }
+
+    //reverses velocity when hit by corresponding parts
+    void OnTriggerEnter(Collider collision)
+    {
+        // The timer is never reset here, so after the first 0.05 s every leftRight contact
+        // bounces.
+        if (collision.gameObject.tag == "leftRight"  && timer > .05f)
+        {
+            reverse = thisObject.velocity.z;
+            vertical = thisObject.velocity.y;
+            lateral = -thisObject.velocity.x;
+
+            reverseVector.z = reverse;
+            reverseVector.y = vertical;
+            reverseVector.x = lateral;
+
+            thisObject.velocity = reverseVector;
+        }
+    }
+}

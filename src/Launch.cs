@@ -67,23 +67,22 @@ public class Launch : MonoBehaviour
             {
                 if (!Inverted)
                 {
-                    // Lateral pushes use flyStrengthVertical; flyStrengthLateral is not read here.
-                    thisObject.AddForce(Vector3.left * flyStrengthVertical);
+                    thisObject.AddForce(Vector3.left * flyStrengthLateral);
                 }
                 else if (Inverted)
                 {
-                    thisObject.AddForce(Vector3.right * flyStrengthVertical);
+                    thisObject.AddForce(Vector3.right * flyStrengthLateral);
                 }
             }
             else
             {
                 if (!Inverted)
                 {
-                    thisObject.AddForce(Vector3.right * flyStrengthVertical);
+                    thisObject.AddForce(Vector3.right * flyStrengthLateral);
                 }
                 else if (Inverted)
                 {
-                    thisObject.AddForce(Vector3.left * flyStrengthVertical);
+                    thisObject.AddForce(Vector3.left * flyStrengthLateral);
                 }
             }
         }
@@ -108,22 +107,22 @@ public class Launch : MonoBehaviour
             {
                 if (!Inverted)
                 {
-                    thisObject.AddForce(Vector3.right * flyStrengthVertical);
+                    thisObject.AddForce(Vector3.right * flyStrengthLateral);
                 }
                 else if (Inverted)
                 {
-                    thisObject.AddForce(Vector3.left * flyStrengthVertical);
+                    thisObject.AddForce(Vector3.left * flyStrengthLateral);
                 }
             }
             else
             {
                 if (!Inverted)
                 {
-                    thisObject.AddForce(Vector3.left * flyStrengthVertical);
+                    thisObject.AddForce(Vector3.left * flyStrengthLateral);
                 }
                 else if (Inverted)
                 {
-                    thisObject.AddForce(Vector3.right * flyStrengthVertical);
+                    thisObject.AddForce(Vector3.right * flyStrengthLateral);
                 }
             }
         }
@@ -151,10 +150,8 @@ public class Launch : MonoBehaviour
                 }
 
                 // Flip logic for bouncing left/right
-                if (!flipped)
+                else if (!flipped)
                 {
-                    // Runs even after the reset above, so a fast hit leaves flipped true rather
-                    // than false.
                     flipped = true;
                 }
                 else

@@ -72,8 +72,7 @@ public class ResetPaddles : MonoBehaviour
         frontLaunch.ResetLaunched();
         backLaunch.ResetLaunched();
 
-        // ChangeSpinning(false) also calls ChangeMultiplier(-0.1), which flips the multiplier's
-        // sign.
+        // ChangeSpinning(false) also takes back the 0.25 additive bonus that spinning gave.
         frontSpin.ChangeSpinning(false);
         backSpin.ChangeSpinning(false);
     }

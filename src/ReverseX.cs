@@ -29,8 +29,6 @@ public class ReverseX : MonoBehaviour
     //reverses velocity when hit by corresponding parts
     void OnTriggerEnter(Collider collision)
     {
-        // The timer is never reset here, so after the first 0.05 s every leftRight contact
-        // bounces.
         if (collision.gameObject.tag == "leftRight"  && timer > .05f)
         {
             reverse = thisObject.velocity.z;
@@ -42,6 +40,8 @@ public class ReverseX : MonoBehaviour
             reverseVector.x = lateral;
 
             thisObject.velocity = reverseVector;
+
+            timer = 0;
         }
     }
 }

@@ -44,7 +44,7 @@ public class SpinPaddles : MonoBehaviour
         else
         {
             spinning = false;
-            addi.ChangeMultiplier(-0.1);
+            addi.ChangeAdditive(-.25);
         }
     }
 }

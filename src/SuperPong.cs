@@ -21,7 +21,6 @@ public class SuperPong : MonoBehaviour
         {
             if (!Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.A) && !Input.GetKey(KeyCode.S) && !Input.GetKey(KeyCode.D))
             {
-                // timeScale stays where it was last set when freezing is turned off.
                 Time.timeScale = 0.01f;
             }
 
@@ -40,5 +39,10 @@ public class SuperPong : MonoBehaviour
     public void ChangeFreezing(bool setFreeze)
     {
         freezing = setFreeze;
+
+        if (!freezing)
+        {
+            Time.timeScale = 1f;
+        }
     }
 }

@@ -34,7 +34,6 @@ public class VolumeHandler : MonoBehaviour
     {
         // Decibels to linear gain: -20 dB gives 0.1 and 0 dB gives 1.
         SFXvolume = Mathf.Pow(10, SFX_Volume / 20);
-        // Set every frame, so the slider handlers' values are overwritten on the next Update.
         SFXvca.setVolume(SFXvolume);
 
         Backgroundvolume = Mathf.Pow(10, Background_Volume / 20);
@@ -43,12 +42,11 @@ public class VolumeHandler : MonoBehaviour
 
     public void ChangeBackgroundVolume()
     {
-        // The slider value goes straight to the VCA as linear gain, not decibels.
-        Backgroundvca.setVolume(backVolumeSlider.value);
+        Background_Volume = backVolumeSlider.value;
     }
 
     public void ChangeSFXVolume()
     {
-        SFXvca.setVolume(SFXVolumeSlider.value);
+        SFX_Volume = SFXVolumeSlider.value;
     }
 }

@@ -64,8 +64,7 @@ public class ResetPaddles : MonoBehaviour
         front.velocity = Vector3.zero;
         back.velocity = Vector3.zero;
 
-        // OutsideSwitch(1) always multiplies the score multiplier by 0.71, even if the paddles are
-        // already normal.
+        // OutsideSwitch(1) multiplies the score multiplier by 0.71 for each shape still active.
         swapper1.OutsideSwitch(1);
         swapper2.OutsideSwitch(1);
 

@@ -17,10 +17,8 @@ public class SpinPaddles : MonoBehaviour
         addi = FindObjectOfType<Speedometer>();
     }
 
-    void FixedUpdate()
+    void Update()
     {
-        // GetKeyDown in FixedUpdate can miss presses or repeat them when frames and fixed steps
-        // differ.
         if (Input.GetKeyDown(KeyCode.Alpha8))
         {
             spinning = true;

@@ -47,16 +47,17 @@ public class SwapPaddles : MonoBehaviour
         // uses alphabutton on keyboard to change paddle to different paddle
         if (Input.GetKeyDown(KeyCode.Alpha1))
         {
+            if(!normal)
+            {
+                // 0.71 roughly undoes one 1.415 step (1.415 × 0.71 ≈ 1.005), once for each
+                // stacked shape.
+                multi.ChangeMultiplier(System.Math.Pow(.71,
+                    (donut ? 1 : 0) + (xPaddle ? 1 : 0) + (plusPaddle ? 1 : 0)));
+            }
+
             donut = false;
             xPaddle = false;
             plusPaddle = false;
-
-            if(!normal)
-            {
-                // 0.71 roughly undoes one 1.415 step (1.415 × 0.71 ≈ 1.005), not several stacked
-                // shapes.
-                multi.ChangeMultiplier(.71);
-            }
 
             normal = true;
 
@@ -158,35 +159,36 @@ public class SwapPaddles : MonoBehaviour
     // called outside this script
     public void OutsideSwitch(int swap)
     {
-        // Unlike the key path, this always changes the multiplier, even if the shape is already
-        // active.
+        // Like the key path, this changes the multiplier only for a shape that is not yet active.
         ModelSwitcher = swap;
 
         if(ModelSwitcher == 1)
         {
-            // Clears every shape flag so SwitchPaddle brings back all parts.
+            // Undoes each active shape's step, then clears every shape flag so SwitchPaddle brings
+            // back all parts.
+            multi.ChangeMultiplier(System.Math.Pow(.71,
+                (donut ? 1 : 0) + (xPaddle ? 1 : 0) + (plusPaddle ? 1 : 0)));
+
             normal = true;
             donut = false;
             xPaddle = false;
             plusPaddle = false;
-
-            multi.ChangeMultiplier(.71);
         }
-        if(ModelSwitcher == 2)
+        if(ModelSwitcher == 2 && !donut)
         {
             donut = true;
             normal = false;
 
             multi.ChangeMultiplier(1.415);
         }
-        if(ModelSwitcher == 3)
+        if(ModelSwitcher == 3 && !xPaddle)
         {
             normal = false;
             xPaddle = true;
 
             multi.ChangeMultiplier(1.415);
         }
-        if (ModelSwitcher == 4)
+        if (ModelSwitcher == 4 && !plusPaddle)
         {
             normal = false;
             plusPaddle = true;

@@ -152,7 +152,16 @@ public class PongTests
         Assert.Equal("cursedSphere", PongScene.Shape(game.Back));
         Play("Alpha1", "Alpha1");
         Assert.Equal(AllParts, PongScene.Shape(game.Back));
-        Assert.Equal(Math.Pow(1.415, 6) * 0.71 * 0.71, Score.Multiplier, 6);
+        Assert.Equal(Math.Pow(1.415 * 0.71, 6), Score.Multiplier, 6);
+
+        // As the randomizer calls it: back to normal, or a shape, that is already in place.
+        var multiplier = Score.Multiplier;
+        var swap = game.Front.GetComponent<SwapPaddles>();
+        swap.OutsideSwitch(1);
+        Assert.Equal(multiplier, Score.Multiplier);
+        Play("Alpha2");
+        swap.OutsideSwitch(2);
+        Assert.Equal(multiplier * 1.415 * 1.415, Score.Multiplier, 6);
     }
 
     [Fact]

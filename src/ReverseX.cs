@@ -7,7 +7,7 @@ public class ReverseX : MonoBehaviour
 {
     private Rigidbody thisObject;
 
-    private float reverse;
+    private float forward;
     private float vertical;
     private float lateral;
 
@@ -31,11 +31,11 @@ public class ReverseX : MonoBehaviour
     {
         if (collision.gameObject.tag == "leftRight"  && timer > .05f)
         {
-            reverse = thisObject.velocity.z;
+            forward = thisObject.velocity.z;
             vertical = thisObject.velocity.y;
             lateral = -thisObject.velocity.x;
 
-            reverseVector.z = reverse;
+            reverseVector.z = forward;
             reverseVector.y = vertical;
             reverseVector.x = lateral;
 

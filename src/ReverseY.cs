@@ -7,7 +7,7 @@ public class ReverseY : MonoBehaviour
 {
     private Rigidbody thisObject;
 
-    private float reverse;
+    private float forward;
     private float vertical;
     private float lateral;
 
@@ -33,11 +33,11 @@ public class ReverseY : MonoBehaviour
         // out.
         if (collision.gameObject.tag == "topBottom" && timer > .05f)
         {
-            reverse = thisObject.velocity.z;
+            forward = thisObject.velocity.z;
             vertical = -thisObject.velocity.y;
             lateral = thisObject.velocity.x;
 
-            reverseVector.z = reverse;
+            reverseVector.z = forward;
             reverseVector.y = vertical;
             reverseVector.x = lateral;
 

@@ -7,7 +7,7 @@ public class ReverseZ : MonoBehaviour
 {
     private Rigidbody thisObject;
 
-    private float reverse; // we want Z to reverse
+    private float forward; // we want Z to reverse
     private float vertical;
     private float lateral;
 
@@ -32,12 +32,12 @@ public class ReverseZ : MonoBehaviour
     {
         if (collision.gameObject.tag == "paddle" && timer > .1f)
         {
-            reverse = -thisObject.velocity.z;
+            forward = -thisObject.velocity.z;
             vertical = thisObject.velocity.y;
             // x is negated as well, so e.g. (3, 2, 40) becomes (-3, 2, -40).
             lateral = -thisObject.velocity.x;
 
-            reverseVector.z = reverse;
+            reverseVector.z = forward;
             reverseVector.y = vertical;
             reverseVector.x = lateral;
 

@@ -28,6 +28,8 @@ public class SwapPaddles : MonoBehaviour
     private bool xPaddle = false;
     private bool plusPaddle = false;
 
+    private int ActiveShapes => (donut ? 1 : 0) + (xPaddle ? 1 : 0) + (plusPaddle ? 1 : 0);
+
     private Vector3 originalSize;
     private Vector3 newSize;
 
@@ -51,8 +53,7 @@ public class SwapPaddles : MonoBehaviour
             {
                 // 0.71 roughly undoes one 1.415 step (1.415 × 0.71 ≈ 1.005), once for each
                 // stacked shape.
-                multi.ChangeMultiplier(System.Math.Pow(.71,
-                    (donut ? 1 : 0) + (xPaddle ? 1 : 0) + (plusPaddle ? 1 : 0)));
+                multi.ChangeMultiplier(System.Math.Pow(.71, ActiveShapes));
             }
 
             donut = false;
@@ -166,8 +167,7 @@ public class SwapPaddles : MonoBehaviour
         {
             // Undoes each active shape's step, then clears every shape flag so SwitchPaddle brings
             // back all parts.
-            multi.ChangeMultiplier(System.Math.Pow(.71,
-                (donut ? 1 : 0) + (xPaddle ? 1 : 0) + (plusPaddle ? 1 : 0)));
+            multi.ChangeMultiplier(System.Math.Pow(.71, ActiveShapes));
 
             normal = true;
             donut = false;
